@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using LiveCharts;
 using LiveCharts.Defaults;
-using MathNet.Numerics.LinearAlgebra.Generic;
+using MathNet.Numerics.LinearAlgebra;
 using MathNet.Numerics.LinearAlgebra.Double;
 using WvvmDemo.Model.SatCurveModels;
 using WvvmDemo.ViewModel;

@@ -2,7 +2,7 @@ using System;
 using System.Reflection;
 using log4net;
 using MathNet.Numerics;
-using MathNet.Numerics.LinearAlgebra.Generic;
+using MathNet.Numerics.LinearAlgebra;
 using WvvmDemo.Helpers;
 
 namespace WvvmDemo.Model.SatCurveModels

@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
 using MathNet.Numerics;
-using MathNet.Numerics.LinearAlgebra.Generic;
+using MathNet.Numerics.LinearAlgebra;
 using WvvmDemo.Helpers;
 
 namespace WvvmDemo.Model.SatCurveModels

@@ -1,5 +1,5 @@
 using MathNet.Numerics.LinearAlgebra.Double;
-using MathNet.Numerics.LinearAlgebra.Generic;
+using MathNet.Numerics.LinearAlgebra;
 using System.Linq;
 using WvvmDemo.Model.SatCurveModels;
 
@@ -27,8 +27,8 @@ namespace WvvmDemo.Model.Solver
         /// <param name="dataY">The y-data of the underlying data.</param>
         /// <returns>The estimated parameters.</returns>
         public override double[] Estimate(SatCurveModels.Model model, SolverOptions solverOptions, int pointCount, 
-            MathNet.Numerics.LinearAlgebra.Generic.Vector<double> dataX, 
-            MathNet.Numerics.LinearAlgebra.Generic.Vector<double> dataY)
+            MathNet.Numerics.LinearAlgebra.Vector<double> dataX, 
+            MathNet.Numerics.LinearAlgebra.Vector<double> dataY)
         {
             var iterationCount = 0;
             // The guess length sets the parameter count, so it must equal the number of parameters
@@ -43,7 +43,7 @@ namespace WvvmDemo.Model.Solver
             //
 
             // Initial guess
-            Vector<double> parametersCurrent = new DenseVector(solverOptions.Guess);
+            Vector<double> parametersCurrent = new DenseVector(solverOptions.Guess.ToArray());
             // Residuals are model minus measurement, so the step is subtracted rather than added.
             // The result is written into this vector in place.
             Vector<double> parametersNew = new DenseVector(parameterCount);

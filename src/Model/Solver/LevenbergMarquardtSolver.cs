@@ -1,6 +1,6 @@
 using MathNet.Numerics;
 using MathNet.Numerics.LinearAlgebra.Double;
-using MathNet.Numerics.LinearAlgebra.Generic;
+using MathNet.Numerics.LinearAlgebra;
 using System;
 using System.Linq;
 using WvvmDemo.Model.SatCurveModels;
@@ -49,7 +49,7 @@ namespace WvvmDemo.Model.Solver
             //
 
             // Initial guess
-            Vector<double> parametersCurrent = new DenseVector(solverOptions.Guess);
+            Vector<double> parametersCurrent = new DenseVector(solverOptions.Guess.ToArray());
             Vector<double> parametersNew = new DenseVector(parameterCount);
 
             // Initial value

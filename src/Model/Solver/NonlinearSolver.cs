@@ -1,5 +1,5 @@
 using log4net;
-using MathNet.Numerics.LinearAlgebra.Generic;
+using MathNet.Numerics.LinearAlgebra;
 using System;
 using System.Reflection;
 using WvvmDemo.Model.SatCurveModels;

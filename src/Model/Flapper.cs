@@ -1,0 +1,8 @@
+namespace WvvmDemo.Model
+{
+    public class Flapper
+    {
+        public string Type { get; set; }
+        public string LotNumber { get; set; }
+    }
+}
