@@ -82,4 +82,17 @@ public class CalculationTests
         Assert.Equal(truth[0], estimate[0], 6);
         Assert.Equal(truth[1], estimate[1], 6);
     }
+
+    [Fact]
+    public void LevenbergMarquardt_KeepsTheAcceptedParametersWhenTheLastTrialIsWorse()
+    {
+        var x = new DenseVector(Times);
+        var y = new DenseVector(Times.Select(t => Curves["y = a * (1-exp(-b*x))"](new[] { 0.3, 0.5 }, t)).ToArray());
+        // From b = 2 the first, nearly Gauss-Newton step overshoots to b < 0, and one trial is allowed.
+        var options = new SolverOptions(false, 1e-6, 1e-6, 1, new DenseVector(new[] { 0.3, 2.0 }));
+
+        var estimate = new LevenbergMarquardtSolver().Estimate(new Exp2PStandard(), options, Times.Length, x, y);
+
+        Assert.Equal(new[] { 0.3, 2.0 }, estimate);
+    }
 }

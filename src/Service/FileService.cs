@@ -16,10 +16,12 @@ namespace WvvmDemo.Service
             try
             {
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(MeasurementDAO));
-                FileStream inStream = new FileStream(InputFilePath, FileMode.Open);
-                XmlReader xmlReader = XmlReader.Create(inStream);
-                dAO = (MeasurementDAO)xmlSerializer.Deserialize(xmlReader);
-                inStream.Close();
+                using (FileStream inStream = new FileStream(InputFilePath, FileMode.Open))
+                {
+                    XmlReader xmlReader = XmlReader.Create(inStream);
+                    dAO = (MeasurementDAO)xmlSerializer.Deserialize(xmlReader);
+                    inStream.Close();
+                }
                 dAO = SetDatesIfNotExisting(dAO, InputFilePath);
                 return dAO;
             }

@@ -102,8 +102,8 @@ namespace WvvmDemo.Model.Solver
                 // improvements.
                 iterationCount++;
 
-                // Store last guess
-                solutionParameters = parametersNew.ToArray();
+                // Store the best parameters so far: the trial if it improved, else the last accepted
+                solutionParameters = (valueNew < valueCurrent ? parametersNew : parametersCurrent).ToArray();
 
                 // Check termination condition
                 if (ShouldTerminate(valueCurrent, valueNew, iterationCount, parametersCurrent, parametersNew,
