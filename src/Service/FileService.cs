@@ -12,50 +12,50 @@ namespace WvvmDemo.Service
     {
         public MeasurementDAO OpenFile(string InputFilePath)
         {
-            MeasurementDAO dAO = new MeasurementDAO();
+            MeasurementDAO measurementDAO = new MeasurementDAO();
             try
             {
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(MeasurementDAO));
                 using (FileStream inStream = new FileStream(InputFilePath, FileMode.Open))
                 {
                     XmlReader xmlReader = XmlReader.Create(inStream);
-                    dAO = (MeasurementDAO)xmlSerializer.Deserialize(xmlReader);
+                    measurementDAO = (MeasurementDAO)xmlSerializer.Deserialize(xmlReader);
                     inStream.Close();
                 }
-                dAO = SetDatesIfNotExisting(dAO, InputFilePath);
-                return dAO;
+                measurementDAO = SetDatesIfNotExisting(measurementDAO, InputFilePath);
+                return measurementDAO;
             }
             catch (Exception ex)
             {
-                System.Windows.MessageBox.Show(ex.Message, "Error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
+                System.Windows.MessageBox.Show(ex.Message, "Error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
                 return null;
             }
         }
 
-        private MeasurementDAO SetDatesIfNotExisting(MeasurementDAO opendedData, string InputFilePath)
+        private MeasurementDAO SetDatesIfNotExisting(MeasurementDAO openedData, string InputFilePath)
         {
-            if (opendedData.CreationDate.Year < 1900)
+            if (openedData.CreationDate.Year < 1900)
             {
-                opendedData.CreationDate = File.GetCreationTime(InputFilePath);
+                openedData.CreationDate = File.GetCreationTime(InputFilePath);
             }
-            if (opendedData.LastModificationDate.Year < 1900)
+            if (openedData.LastModificationDate.Year < 1900)
             {
-                opendedData.LastModificationDate = File.GetLastWriteTime(InputFilePath);
+                openedData.LastModificationDate = File.GetLastWriteTime(InputFilePath);
             }
-            return opendedData;
+            return openedData;
         }
 
         public string OpenLogoFile()
         {
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = "Image files|*.jpg; *.jpeg; *.png";
-            if (openFileDialog.ShowDialog().GetValueOrDefault() && true)
+            if (openFileDialog.ShowDialog().GetValueOrDefault())
             {
                 FileInfo fileInfo = new FileInfo(openFileDialog.FileName);
-                int num = (int)fileInfo.Length / 1024;
-                if (num > 500)
+                int fileSizeKB = (int)fileInfo.Length / 1024;
+                if (fileSizeKB > 500)
                 {
-                    System.Windows.MessageBox.Show(Resources.WarningLogoFileSize.Replace("#&#", num.ToString("N0") + " KB"), "Information", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
+                    System.Windows.MessageBox.Show(Resources.WarningLogoFileSize.Replace("#&#", fileSizeKB.ToString("N0") + " KB"), "Information", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
                 }
                 return openFileDialog.FileName;
             }
@@ -129,14 +129,14 @@ namespace WvvmDemo.Service
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(MeasurementDAO));
                 using (FileStream outStream = new FileStream(FilePath, FileMode.Create))
                 {
-                    xmlSerializer.Serialize(outStream, (object)measurementDAO);
+                    xmlSerializer.Serialize(outStream, measurementDAO);
                     outStream.Close();
                     return true;
                 }
             }
             catch (Exception ex)
             {
-                System.Windows.MessageBox.Show(ex.Message, "Error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
+                System.Windows.MessageBox.Show(ex.Message, "Error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
                 return false;
             }
         }
