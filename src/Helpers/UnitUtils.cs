@@ -30,10 +30,10 @@ namespace WvvmDemo.Helpers
             // de-DE, commas become dots.
             if (culture.Name != "de-DE")
             {
-                return formattedValue.ToString().Replace(",", ".");
+                return formattedValue.Replace(",", ".");
             }
 
-            return formattedValue.ToString();
+            return formattedValue;
         }
     }
 }
