@@ -25,18 +25,18 @@ namespace WvvmDemo.Model
 
         public SolvingResult Calculate(ChartValues<ObservablePoint> Values, string SatCurveModel)
         {
-            var ArrayIndexByMeasurment = Values.Count;
+            var measurementCount = Values.Count;
           
-            var X_Vector = new double[ArrayIndexByMeasurment];
-            for (int i = 0; i < ArrayIndexByMeasurment; i++)
+            var X_Vector = new double[measurementCount];
+            for (int i = 0; i < measurementCount; i++)
             {
                 X_Vector[i] = Values[i].X;
             }
             // bestimmt die unabhängigen Kanten der x-Achse.
             Vector<double> x = new DenseVector(X_Vector);
             
-            var Y_Vector = new double[ArrayIndexByMeasurment];
-            for (int i = 0; i < ArrayIndexByMeasurment; i++)
+            var Y_Vector = new double[measurementCount];
+            for (int i = 0; i < measurementCount; i++)
             {
                 Y_Vector[i] = Values[i].Y;
             }
@@ -44,10 +44,10 @@ namespace WvvmDemo.Model
             Vector<double> y = new DenseVector(Y_Vector);
 
             // initial vector depending on result of prediction
-            var a = Values.Max(ObservablePoint => ObservablePoint.Y);
+            var a = Values.Max(point => point.Y);
 
            
-            var b = 5 / Values.Max(ObservablePoint => ObservablePoint.X);
+            var b = 5 / Values.Max(point => point.X);
             Vector<double> initialGuess = null;
 
             if (SatCurveModel.Equals(MainViewModel.SatCurveModels[0]))
@@ -89,22 +89,22 @@ namespace WvvmDemo.Model
             try
             {
                 // Levenberg-Marquardt algorithm    
-                var U = Solver.Estimate(Model, solverOptions, Values.Count, x, y);
+                var solutionParameters = Solver.Estimate(Model, solverOptions, Values.Count, x, y);
 
-                if (Utilities.GetParamtersAreValid(U))
+                if (Utilities.GetParamtersAreValid(solutionParameters))
                 {
                     // calculate the x intersection
-                    var t1 = Math.Round(Model.GetT1(U), 8);
-                    return new SolvingResult(Math.Round(Model.GetValue(t1, new DenseVector(U)), 8), t1, U, true);
+                    var t1 = Math.Round(Model.GetT1(solutionParameters), 8);
+                    return new SolvingResult(Math.Round(Model.GetValue(t1, new DenseVector(solutionParameters)), 8), t1, solutionParameters, true);
                 }
                 else
                 {
                     return new SolvingResult(0, 0, null, false);
                 }
             }
-            catch (ArgumentException ArgumentException)
+            catch (ArgumentException argumentException)
             {
-                log.Error(ArgumentException);
+                log.Error(argumentException);
                 return new SolvingResult(0, 0, null, false);
             }
             
