@@ -47,16 +47,16 @@ namespace WvvmDemo.Model.SatCurveModels
             double b = SolutionParameters[1];
             double c = SolutionParameters[2];
 
-            double currentKValue = 10.0;
+            double currentT1 = 10.0;
 
             double stepSize = 10.0;
 
             // Iterate to find T1, where doubling the time raises the intensity by 10 %
             while (true)
             {
-                var eRo10 = 1.1 * a * (1 - Math.Exp(-b * Math.Pow(currentKValue, c))) - a * (1 - Math.Exp(-b * Math.Pow(2 * currentKValue, c)));
+                var tenPercentRuleMargin = 1.1 * a * (1 - Math.Exp(-b * Math.Pow(currentT1, c))) - a * (1 - Math.Exp(-b * Math.Pow(2 * currentT1, c)));
 
-                if (eRo10 > 0.0)
+                if (tenPercentRuleMargin > 0.0)
                 {
                     if (!(stepSize > 0.01))
                     {
@@ -64,17 +64,17 @@ namespace WvvmDemo.Model.SatCurveModels
                     }
 
                     stepSize *= 0.5;
-                    currentKValue -= stepSize;
+                    currentT1 -= stepSize;
                 }
                 else
                 {
-                    currentKValue += stepSize;
+                    currentT1 += stepSize;
                 }
 
-                log.Debug("Current step size for finding T1: " + stepSize + " - T1: " + currentKValue);
+                log.Debug("Current step size for finding T1: " + stepSize + " - T1: " + currentT1);
             }
 
-            return currentKValue;
+            return currentT1;
 
         }
 
