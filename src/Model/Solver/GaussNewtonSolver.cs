@@ -27,8 +27,8 @@ namespace WvvmDemo.Model.Solver
         /// <param name="dataY">The y-data of the underlying data.</param>
         /// <returns>The estimated parameters.</returns>
         public override double[] Estimate(SatCurveModels.Model model, SolverOptions solverOptions, int pointCount, 
-            MathNet.Numerics.LinearAlgebra.Vector<double> dataX, 
-            MathNet.Numerics.LinearAlgebra.Vector<double> dataY)
+            Vector<double> dataX, 
+            Vector<double> dataY)
         {
             var iterationCount = 0;
             // The guess length sets the parameter count, so it must equal the number of parameters

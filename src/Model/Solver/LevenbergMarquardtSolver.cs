@@ -112,7 +112,7 @@ namespace WvvmDemo.Model.Solver
                     break;
                 }
 
-                // Modifiy lambda and prepare for next iteration
+                // Modify lambda and prepare for next iteration
                 if (valueNew < valueCurrent)
                 {
                     // On improvement the step is accepted and the damping moves toward
